@@ -30,7 +30,6 @@ namespace UnityEngine
 		public static void LoadLevel(string name)
 		{
 			objects.Clear();
-			touching.Clear();
 			Application.pending = null;
 			Application.loadedLevelName = name;
 			levels[name]();
@@ -46,7 +45,7 @@ namespace UnityEngine
 			Input.before = Input.held;
 			Input.held = new HashSet<string>(keys);
 			// What is made in this frame wakes in the next.
-			List<MonoBehaviour> scripts = objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+			List<MonoBehaviour> scripts = Active<MonoBehaviour>();
 			foreach (MonoBehaviour script in scripts.Where(s => !s.awoken))
 			{
 				script.awoken = true;
@@ -73,6 +72,8 @@ namespace UnityEngine
 			}
 		}
 
+		static List<T> Active<T>() => objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<T>()).ToList();
+
 		internal static void Send(MonoBehaviour script, string message, params object[] args)
 		{
 			script.GetType().GetMethod(message)?.Invoke(script, BindingFlags.DoNotWrapExceptions, null, args, null);
@@ -80,7 +81,7 @@ namespace UnityEngine
 
 		static void Contacts()
 		{
-			List<Collider> boxes = objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<Collider>()).ToList();
+			List<Collider> boxes = Active<Collider>();
 			HashSet<(Collider, Collider)> overlapping = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < boxes.Count; i++)
 			{
