@@ -52,21 +52,17 @@ public class player1Movement : MonoBehaviour
 		{
 			float x = transform.position.x - playerSpeed;
 			Vector3 position = transform.position;
-			float single;
-			position.x = single = x;
-			Vector3 vector;
-			transform.position = vector = position;
+			position.x = x;
+			transform.position = position;
 			// Clearing the other flag keeps only one push direction active.
 			rightpusher = false;
 		}
 		if (rightpusher)
 		{
-			float x1 = transform.position.x + playerSpeed;
-			Vector3 vector1 = transform.position;
-			float single1;
-			vector1.x = single1 = x1;
-			Vector3 vector2;
-			transform.position = vector2 = vector1;
+			float x = transform.position.x + playerSpeed;
+			Vector3 position = transform.position;
+			position.x = x;
+			transform.position = position;
 			leftpusher = false;
 		}
 		// Key input is read after movement, so a new direction takes effect on the next frame.
@@ -83,23 +79,19 @@ public class player1Movement : MonoBehaviour
 		if (Input.GetKey("w"))
 		{
 			float y = transform.position.y + player1UpSpeed * Time.deltaTime;
-			Vector3 vector3 = transform.position;
-			float single2;
-			vector3.y = single2 = y;
-			Vector3 vector4;
-			transform.position = vector4 = vector3;
+			Vector3 position = transform.position;
+			position.y = y;
+			transform.position = position;
 			// Vertical speed rises by 1 for each frame a key is held, and is not reset when the
 			// key is released.
 			player1UpSpeed += 1;
 		}
 		if (Input.GetKey("s"))
 		{
-			float y1 = transform.position.y - player1UpSpeed * Time.deltaTime;
-			Vector3 position1 = transform.position;
-			float single3;
-			position1.y = single3 = y1;
-			Vector3 vector5;
-			transform.position = vector5 = position1;
+			float y = transform.position.y - player1UpSpeed * Time.deltaTime;
+			Vector3 position = transform.position;
+			position.y = y;
+			transform.position = position;
 			player1UpSpeed += 1;
 		}
 		// Caps vertical speed at 50 units per second; at 2, one frame at 60 fps moves about 0.03

@@ -51,21 +51,17 @@ public class player2Movement : MonoBehaviour
 		{
 			float x = transform.position.x - playerSpeed;
 			Vector3 position = transform.position;
-			float single;
-			position.x = single = x;
-			Vector3 vector;
-			transform.position = vector = position;
+			position.x = x;
+			transform.position = position;
 			// Only one push direction stays active.
 			rightpusher = false;
 		}
 		if (rightpusher)
 		{
-			float x1 = transform.position.x + playerSpeed;
-			Vector3 vector1 = transform.position;
-			float single1;
-			vector1.x = single1 = x1;
-			Vector3 vector2;
-			transform.position = vector2 = vector1;
+			float x = transform.position.x + playerSpeed;
+			Vector3 position = transform.position;
+			position.x = x;
+			transform.position = position;
 			leftpusher = false;
 		}
 		// Input is read after movement, so a new direction applies next frame.
@@ -82,23 +78,19 @@ public class player2Movement : MonoBehaviour
 		if (Input.GetKey("up"))
 		{
 			float y = transform.position.y + player1UpSpeed * Time.deltaTime;
-			Vector3 vector3 = transform.position;
-			float single2;
-			vector3.y = single2 = y;
-			Vector3 vector4;
-			transform.position = vector4 = vector3;
+			Vector3 position = transform.position;
+			position.y = y;
+			transform.position = position;
 			// player1UpSpeed is this player's vertical speed; it grows by 1 per frame held and
 			// never resets.
 			player1UpSpeed += 1;
 		}
 		if (Input.GetKey("down"))
 		{
-			float y1 = transform.position.y - player1UpSpeed * Time.deltaTime;
-			Vector3 position1 = transform.position;
-			float single3;
-			position1.y = single3 = y1;
-			Vector3 vector5;
-			transform.position = vector5 = position1;
+			float y = transform.position.y - player1UpSpeed * Time.deltaTime;
+			Vector3 position = transform.position;
+			position.y = y;
+			transform.position = position;
 			player1UpSpeed += 1;
 		}
 		// Vertical speed is capped at 50 units per second.
