@@ -33,14 +33,14 @@ public class pickupSpawner : MonoBehaviour
 		// This position is computed but never used; spawning uses spawnLoc below.
 		Vector3 position = new Vector3(UnityEngine.Random.Range(-120, 120), (float) 125, (float) (-45));
 		// spawnLoc must be non-empty, or this indexing throws.
-		Transform transform = spawnLoc[UnityEngine.Random.Range(0, Extensions.get_length((System.Array) spawnLoc))];
+		Transform spawnPoint = spawnLoc[UnityEngine.Random.Range(0, Extensions.get_length((System.Array) spawnLoc))];
 		if (itemID == 0)
 		{
-			UnityEngine.Object.Instantiate(objectToSpawn1, transform.position, Quaternion.identity);
+			UnityEngine.Object.Instantiate(objectToSpawn1, spawnPoint.position, Quaternion.identity);
 		}
 		if (itemID == 1)
 		{
-			UnityEngine.Object.Instantiate(objectToSpawn2, transform.position, Quaternion.identity);
+			UnityEngine.Object.Instantiate(objectToSpawn2, spawnPoint.position, Quaternion.identity);
 		}
 	}
 

@@ -10,7 +10,7 @@ public class player2Movement : MonoBehaviour
 {
 	private float playerSpeed;
 
-	private float player1UpSpeed;
+	private float player2UpSpeed;
 
 	private float playerMomentum;
 
@@ -33,7 +33,7 @@ public class player2Movement : MonoBehaviour
 	public player2Movement()
 	{
 		playerSpeed = 2;
-		player1UpSpeed = 2;
+		player2UpSpeed = 2;
 		playerMomentum = 0.01f;
 		wallspeed = 10;
 	}
@@ -77,26 +77,25 @@ public class player2Movement : MonoBehaviour
 		}
 		if (Input.GetKey("up"))
 		{
-			float y = transform.position.y + player1UpSpeed * Time.deltaTime;
+			float y = transform.position.y + player2UpSpeed * Time.deltaTime;
 			Vector3 position = transform.position;
 			position.y = y;
 			transform.position = position;
-			// player1UpSpeed is this player's vertical speed; it grows by 1 per frame held and
-			// never resets.
-			player1UpSpeed += 1;
+			// Vertical speed grows by 1 per frame held and never resets.
+			player2UpSpeed += 1;
 		}
 		if (Input.GetKey("down"))
 		{
-			float y = transform.position.y - player1UpSpeed * Time.deltaTime;
+			float y = transform.position.y - player2UpSpeed * Time.deltaTime;
 			Vector3 position = transform.position;
 			position.y = y;
 			transform.position = position;
-			player1UpSpeed += 1;
+			player2UpSpeed += 1;
 		}
 		// Vertical speed is capped at 50 units per second.
-		if (!(player1UpSpeed < 50))
+		if (!(player2UpSpeed < 50))
 		{
-			player1UpSpeed = 50;
+			player2UpSpeed = 50;
 		}
 	}
 
