@@ -32,7 +32,7 @@ public class anykey : MonoBehaviour
 	public virtual System.Collections.IEnumerator load()
 	{
 		// Until this wait ends, loaded stays false and Update ignores all keys.
-		yield return (object) new WaitForSeconds((float) 2);
+		yield return (object) new WaitForSeconds(2);
 		loaded = true;
 	}
 

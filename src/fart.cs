@@ -15,7 +15,7 @@ public class fart : MonoBehaviour
 	public virtual void Awake()
 	{
 		// Range with int bounds excludes the upper bound, so any index 0..Length-1 can be picked.
-		AudioClip clip = fartSounds[UnityEngine.Random.Range(0, ((System.Array) fartSounds).Length)];
+		AudioClip clip = fartSounds[UnityEngine.Random.Range(0, fartSounds.Length)];
 		audio.clip = clip;
 		audio.Play();
 	}

@@ -23,7 +23,7 @@ public class pickupSpawner : MonoBehaviour
 	public virtual void Awake()
 	{
 		// Spawns every 0.1 seconds, ten pickups per second, for as long as this object is enabled.
-		InvokeRepeating("spawnObject", (float) 0, OBJ_SPAWN_DELAY);
+		InvokeRepeating("spawnObject", 0, OBJ_SPAWN_DELAY);
 	}
 
 	public virtual void spawnObject()
@@ -31,9 +31,9 @@ public class pickupSpawner : MonoBehaviour
 		// Int Range excludes 2, so itemID is 0 or 1 and exactly one prefab spawns.
 		itemID = UnityEngine.Random.Range(0, 2);
 		// This position is computed but never used; spawning uses spawnLoc below.
-		Vector3 position = new Vector3(UnityEngine.Random.Range(-120, 120), (float) 125, (float) (-45));
+		Vector3 position = new Vector3(UnityEngine.Random.Range(-120, 120), 125, -45);
 		// spawnLoc must be non-empty, or this indexing throws.
-		Transform spawnPoint = spawnLoc[UnityEngine.Random.Range(0, Extensions.get_length((System.Array) spawnLoc))];
+		Transform spawnPoint = spawnLoc[UnityEngine.Random.Range(0, Extensions.get_length(spawnLoc))];
 		if (itemID == 0)
 		{
 			UnityEngine.Object.Instantiate(objectToSpawn1, spawnPoint.position, Quaternion.identity);

@@ -54,14 +54,14 @@ public class pickups : MonoBehaviour
 			// frame; at 60 fps it is about 0.17.
 			transform.rotation = Quaternion.Slerp(transform.rotation, to1, rotationSpeed * Time.deltaTime);
 			// The pickupSpeed field is not used; the speed is fixed at 100.
-			transform.position = transform.position + transform.forward * (float) 100 * Time.deltaTime;
+			transform.position = transform.position + transform.forward * 100 * Time.deltaTime;
 			Debug.DrawLine(player1Target.transform.position, gameObject.transform.position, Color.white);
 		}
 		if (player02)
 		{
 			Quaternion to2 = Quaternion.LookRotation(player2Target.position - transform.position, Vector3.up);
 			transform.rotation = Quaternion.Slerp(transform.rotation, to2, rotationSpeed * Time.deltaTime);
-			transform.position = transform.position + transform.forward * (float) 100 * Time.deltaTime;
+			transform.position = transform.position + transform.forward * 100 * Time.deltaTime;
 			Debug.DrawLine(player2Target.transform.position, gameObject.transform.position, Color.white);
 		}
 	}

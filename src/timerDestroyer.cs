@@ -19,7 +19,7 @@ public class timerDestroyer : MonoBehaviour
 	{
 		// Runs every frame, scheduling destruction after timer seconds; a timer of 0 destroys it
 		// at once.
-		UnityEngine.Object.Destroy(gameObject, (float) timer);
+		UnityEngine.Object.Destroy(gameObject, timer);
 	}
 
 	public virtual void Main()
